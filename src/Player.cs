@@ -114,7 +114,6 @@ public class Player : MonoBehaviour {
 		if(this.switchingWeapons >0){
 			return;
 		}
-		this.switchingWeapons = 1;
 		bool noSwitch = true;
 		// The loop starts at 1, so only weapons after the first decide whether switching is
 		// possible.
@@ -130,7 +129,7 @@ public class Player : MonoBehaviour {
 		}
 		
 		
-		
+		this.switchingWeapons = 1;
 		this.weaponList[this.currentWeapon].SendMessage("PutAwayWeapon");
 		
 		this.currentWeapon++;
@@ -142,7 +141,6 @@ public class Player : MonoBehaviour {
 		if(this.switchingWeapons < 0){
 			return;
 		}
-		this.switchingWeapons = -1;
 		
 		bool noSwitch = true;
 		for(int i = 1; i<this.weaponList.Count;i++){
@@ -156,7 +154,7 @@ public class Player : MonoBehaviour {
 			return;
 		}
 		
-		
+		this.switchingWeapons = -1;
 		this.weaponList[this.currentWeapon].SendMessage("PutAwayWeapon");
 		
 		this.currentWeapon--;
