@@ -22,9 +22,11 @@ public class RaptorTests {
 	}
 	
 	[Fact]
-	public void The_raptor_hears_the_player_close_behind_it_not_further_and_loses_interest_far_away () {
+	public void The_raptor_misses_the_player_out_of_sight_range_or_angle_hears_it_close_and_loses_interest_far_away () {
 		Game.Level(1);
 		CubeaRaptor raptor = Game.Get<CubeaRaptor>("Raptor");
+		Game.Wait(0.5f);
+		Assert.False(raptor.awareOfPlayer);
 		Game.Go("LevelEnd", 0);
 		Game.Go("Raptor", 20);
 		Game.Wait(0.5f);

@@ -48,16 +48,20 @@ public class WorldTests {
 	public void Each_pickup_gives_its_goodie_once_and_goes () {
 		Game.Level(1);
 		Assert.Equal(1, Game.Get<Transform>("ArmorPickup").position.y, 3);
-		foreach(string pickup in new string[] { "ArmorPickup", "BulletsPickup", "GunPickup" }){
+		void TouchTwice (string pickup) {
 			Engine.Touch(Game.Get<Collider>("Player"), Game.Get<Collider>(pickup));
 			Engine.Touch(Game.Get<Collider>("Player"), Game.Get<Collider>(pickup));
 		}
+		TouchTwice("ArmorPickup");
+		TouchTwice("GunPickup");
+		Assert.Equal("Picked up revolver", Game.Status);
+		TouchTwice("BulletsPickup");
+		Assert.Equal("Bullets", Game.Status);
 		Game.Frame();
 		Assert.Equal(1, Player.player.armor);
 		Assert.Equal("1", Player.player.hud.armorText.text);
-		Assert.Equal(36, Player.player.revolver.ammo);
 		Assert.Equal(new Weapon[] { Player.player.fist, Player.player.revolver }, Player.player.weaponList);
-		Assert.Equal("Picked up revolver", Game.Status);
+		Assert.Equal(36, Player.player.revolver.ammo);
 		string heard = Game.Heard();
 		Assert.Equal(2, heard.Split("sound: armour pickup").Length - 1);
 		Assert.Contains("sound: gun pickup", heard);
