@@ -64,14 +64,14 @@ public class Player : MonoBehaviour {
 		
 	
 		// While dead, weapon input is skipped. After respawnDelay, a click spends a life and
-		// restores control and health.
+		// restores control and health; with no extra lives left, the player stays dead.
 		if(this.dead){
 			this.respawnDelay-=Time.deltaTime;
 			if(this.respawnDelay>0){
 				return;
 			}
 			
-			if(Input.GetMouseButtonDown(0)){
+			if(Input.GetMouseButtonDown(0) && this.extraLives>0){
 				this.extraLives--;
 				Camera.main.animation.Stop();
 				Camera.main.transform.localPosition = this.cameraPos;

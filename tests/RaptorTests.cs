@@ -119,5 +119,12 @@ public class RaptorTests {
 		Assert.True(Vector3.Angle(player.transform.forward, toRaptor) < 1);
 		player.TakeDamage(10);
 		Assert.Equal(100, player.health);
+		player.extraLives = 0;
+		Game.Wait(1.1f);
+		player.TakeDamage(100);
+		Game.Wait(0.8f);
+		Game.Click();
+		Assert.True(player.dead);
+		Assert.Equal(0, player.extraLives);
 	}
 }
