@@ -16,10 +16,10 @@ public class BulletsPickup : MonoBehaviour {
   /// <summary>
   /// The done flag guards against repeat trigger entries before the Destroy takes effect.
   /// </summary>
-  void OnTriggerEnter ()
+  void OnTriggerEnter (Collider other)
   {
-    //prevent destroying multi-itude of these pickups
-    if (done) { return; }
+    //prevent destroying multi-itude of these pickups, and give only to the player
+    if (done || other.transform != Player.player.transform) { return; }
   
     //give on a touch
     Player.player.revolver.ammo += bullets;

@@ -16,10 +16,10 @@ public class GunPickup : MonoBehaviour {
   /// Destroy only takes effect at the end of the frame, so the spotlight fade and the done flag
   /// after it still run.
   /// </summary>
-  void OnTriggerEnter ()
+  void OnTriggerEnter (Collider other)
   {  
-    //prevent destroying multi-itude of these pickups
-    if (done) { return; }
+    //prevent destroying multi-itude of these pickups, and give only to the player
+    if (done || other.transform != Player.player.transform) { return; }
     
     //pickup for good, baby
     Player.player.PickedUpGun();

@@ -11,9 +11,12 @@ public class LevelEnd : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Any collider entering the trigger counts as reaching the end.
+	/// Only the player entering the trigger counts as reaching the end.
 	/// </summary>
-	void OnTriggerEnter(){
+	void OnTriggerEnter(Collider other){
+		if(other.transform != Player.player.transform){
+			return;
+		}
 		Player.player.hud.SetNewStatus("Well done!");
 		Player.player.fader.PickupGoodie();
 	}

@@ -19,10 +19,10 @@ public class Pickup : MonoBehaviour {
 	}
 	
 	public float heightFromGround = 1;
-	void OnTriggerEnter(){
-		// Guards against a second trigger in the same frame, because Destroy only takes effect at
-		// the end of the frame.
-		if(this.pickedUp){
+	void OnTriggerEnter(Collider other){
+		// Only the player picks it up. Guards against a second trigger in the same frame, because
+		// Destroy only takes effect at the end of the frame.
+		if(this.pickedUp || other.transform != this.player.transform){
 			return;
 		}
 		this.player.PickupArmor(1);
