@@ -6,11 +6,11 @@ public class Pickup : MonoBehaviour {
 	public bool pickedUp;
 	void Start () {
 		this.player = Player.player;
-		RaycastHit temp;
+		RaycastHit hit;
 		// Casts from 10 units above, only against the terrain mask, and snaps the pickup
 		// heightFromGround above the hit. If nothing is hit, the pickup stays where it was placed.
-		if(Physics.Raycast(this.transform.position+Vector3.up*10, Vector3.down, out temp, 100, Player.terrainLayer)){
-			this.transform.position = temp.point + Vector3.up*this.heightFromGround;
+		if(Physics.Raycast(this.transform.position+Vector3.up*10, Vector3.down, out hit, 100, Player.terrainLayer)){
+			this.transform.position = hit.point + Vector3.up*this.heightFromGround;
 		}
 	}
 

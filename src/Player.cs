@@ -79,9 +79,9 @@ public class Player : MonoBehaviour {
 				this.transform.position +=this.respawnMoveBackAmount;
 				// Faces the last damage dealer on the level plane. This needs damager to have been
 				// set by the two-argument TakeDamage.
-				Vector3 temp = this.damager.position;
-				temp.y = this.transform.position.y;
-				this.transform.LookAt(temp);
+				Vector3 lookTarget = this.damager.position;
+				lookTarget.y = this.transform.position.y;
+				this.transform.LookAt(lookTarget);
 				this.invincibilityTimeLeft = this.invincibilityInterval;
 				this.hud.NextLife();
 				this.dead = false;
@@ -96,11 +96,11 @@ public class Player : MonoBehaviour {
 			this.weaponList[this.currentWeapon].SendMessage("PrimaryFire");
 		}
 
-		float temp2 = Input.GetAxis("Next Weapon");
-		if(temp2>0){
+		float nextWeaponAxis = Input.GetAxis("Next Weapon");
+		if(nextWeaponAxis>0){
 			NextWeapon();
 		}
-		if(temp2 <0){
+		if(nextWeaponAxis <0){
 			PrevWeapon();
 		}
 	}
@@ -196,8 +196,8 @@ public class Player : MonoBehaviour {
 		if(!this.dead){
 			// The integer Random.Range excludes its max, so any clip in the list can be picked;
 			// the list must not be empty.
-			int temp = Random.Range(0, this.ouchSoundList.Count);
-			this.audio.PlayOneShot(this.ouchSoundList[temp]);
+			int soundIndex = Random.Range(0, this.ouchSoundList.Count);
+			this.audio.PlayOneShot(this.ouchSoundList[soundIndex]);
 			this.fader.Hurt();
 			if(health <=0){
 				this.dead = true;
@@ -212,8 +212,8 @@ public class Player : MonoBehaviour {
 	
 	public void OnJump(){
 		Debug.Log(" Jumping ");
-		int temp = Random.Range(0, this.jumpSoundList.Count);
-		this.audio.PlayOneShot(this.jumpSoundList[temp]);	
+		int soundIndex = Random.Range(0, this.jumpSoundList.Count);
+		this.audio.PlayOneShot(this.jumpSoundList[soundIndex]);	
 	}
 	
 	public AudioClip gunPickupNoise;

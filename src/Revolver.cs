@@ -89,19 +89,19 @@ public class Revolver : Weapon {
 		}
 		this.chambered--;
 		this.animation.Play(this.recoilClip.name);
-		int temp = Random.Range(0, this.gunShotAudioList.Count);
-		this.audio.PlayOneShot(this.gunShotAudioList[temp], 1);
-		RaycastHit temp2;
-		if(Physics.Raycast(this.shootFrom.position, this.shootFrom.forward, out temp2, 1000, ~ignoreLayers)){
-			Debug.Log(temp2.collider.name);
+		int soundIndex = Random.Range(0, this.gunShotAudioList.Count);
+		this.audio.PlayOneShot(this.gunShotAudioList[soundIndex], 1);
+		RaycastHit hit;
+		if(Physics.Raycast(this.shootFrom.position, this.shootFrom.forward, out hit, 1000, ~ignoreLayers)){
+			Debug.Log(hit.collider.name);
 			
 			DamageInfo damageInfo = new DamageInfo();
 			damageInfo.damageAmount = 20;
 			damageInfo.bloodTrailsRequested = 3;
-			damageInfo.hitLocation = temp2.point;
-			damageInfo.hitNormal = temp2.normal;
+			damageInfo.hitLocation = hit.point;
+			damageInfo.hitNormal = hit.normal;
 			damageInfo.pushBackForceExerted = this.shootFrom.forward*this.shootbackForce;
-			temp2.collider.gameObject.SendMessageUpwards("TakeDamage", damageInfo, SendMessageOptions.DontRequireReceiver);
+			hit.collider.gameObject.SendMessageUpwards("TakeDamage", damageInfo, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 	
@@ -150,14 +150,14 @@ public class Revolver : Weapon {
 	
 	void SpawnBlood(Vector3 worldPoint, Vector3 reflectionNormal){
 		// The +1 makes the range inclusive, so 4 give-or-take 3 gives 1 to 7 trails.
-		int temp = this.bloodTrailsToSpawn + Random.Range(-this.bloodTrailsGiveOrTake, this.bloodTrailsGiveOrTake+1);
-		Vector3 temp2 = Vector3.Reflect(this.transform.forward, reflectionNormal);
-		for(int i = 0; i<temp;i++){
+		int amountToSpawn = this.bloodTrailsToSpawn + Random.Range(-this.bloodTrailsGiveOrTake, this.bloodTrailsGiveOrTake+1);
+		Vector3 backOnBlood = Vector3.Reflect(this.transform.forward, reflectionNormal);
+		for(int i = 0; i<amountToSpawn;i++){
 			Transform trail = Instantiate(this.bloodTrailPrefab, worldPoint, Random.rotation) as Transform;
-			float temp3 = this.bloodTrailVelocity+ Random.Range(-this.bloodTrailVelocityGiveOrTake, this.bloodTrailVelocityGiveOrTake);
+			float speed = this.bloodTrailVelocity+ Random.Range(-this.bloodTrailVelocityGiveOrTake, this.bloodTrailVelocityGiveOrTake);
 			// Tilts the reflected direction 15/360 of the way toward a random vector.
-			Vector3 velocity = Vector3.Slerp(temp2, new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), Random.Range(-1f, 1f)), this.maxBloodTrailDeviationAngle/360);
-			velocity *= temp3;
+			Vector3 velocity = Vector3.Slerp(backOnBlood, new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), Random.Range(-1f, 1f)), this.maxBloodTrailDeviationAngle/360);
+			velocity *= speed;
 			velocity.y += (this.bloodUpComponent + Random.Range(-this.bloodUpComponentGiveOrTake, this.bloodUpComponentGiveOrTake));
 			trail.rigidbody.AddForce(velocity, ForceMode.VelocityChange);
 			trail.parent = this.bloodParent;
